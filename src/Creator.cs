@@ -1,0 +1,204 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Creator : MonoBehaviour {
+    private float fbGridSize;
+    public ItemType objtype;
+    public GameObject obj;
+
+    public Transform plrtr;
+
+    public Transform target;
+    public Material On;
+    public Material Of;
+    private GameController gc;
+
+    private float tk;
+
+    private float tkr;
+
+    private MeshFilter rend;
+
+    private MeshRenderer RendMesh;
+
+    private Slider slide;
+    public Vector3 offsetPosition, offsetRotation, offsetScale;
+    public ItemType type;
+
+    /// <summary>
+    /// The preview, its confirm button and the slider start hidden by zero scale, and the object
+    /// stays active so Update keeps running.
+    /// </summary>
+    void Awake() {
+        transform.localScale = new Vector3(0f, 0f, 0f);
+        gc = GameObject.Find("GameController").GetComponent<GameController>();
+        gc.btnCreator.transform.localScale = new Vector3(0, 0, 0);
+        gc.Slider.transform.localScale = new Vector3(0, 0, 0);
+
+        fbGridSize = gc.fbGridSize;
+        // The snap step is twice the grid size. With fbGridSize 0.5 the step is 1, so an x of 3.4
+        // snaps to 3.
+        tk = fbGridSize * 2;
+        tkr = 45;
+
+        rend = GetComponent<MeshFilter>();
+
+        RendMesh = GetComponent<MeshRenderer>();
+
+        slide = GameController.Instance.Slider.GetComponent<Slider>();
+    }
+
+    private void UpdateObj(ItemType it, Transform tr, int k = 2) {
+        tk = fbGridSize * k;
+        // Yaw is the slider value times 45 plus the yaw offset. A value of 3 with an offset of 10
+        // gives 145 degrees.
+        tr.eulerAngles = new Vector3(offsetRotation.x, slide.value*tkr + offsetRotation.y, offsetRotation.z);
+        tr.position = new Vector3(Mathf.Round(target.position.x / tk) * tk, Mathf.Round(target.position.y / tk) * tk,
+            Mathf.Round(target.position.z / tk) * tk);
+        if(buildMode != buildMode.OnlyFloorCraft) { 
+         // Except on floor spots, the preview rests on whatever lies below it: hit height plus
+         // half its bounds height. With no hit it keeps the snapped height.
+         if (Physics.Raycast(tr.position, Vector3.down, out var hit)) {
+            tr.localPosition = new Vector3(tr.localPosition.x, hit.point.y + RendMesh.bounds.extents.y,
+                tr.localPosition.z);
+
+        }
+            tr.position += offsetPosition;
+        }
+    }
+
+    public void FindAllFloor() {
+        var mass = FindObjectsOfType<CreatorMeshPlace>();
+        for (int i = 0; i < mass.Length; i++) {
+            for (var j = 0; j < mass[i].TrueMesh.Length; j++) {
+                // Reading MeshFilter.mesh returns an instanced copy named with an " Instance"
+                // suffix, so the suffix is added before comparing. A marker is left shown and
+                // solid only if one of its meshes matches.
+                if (mass[i].TrueMesh[j].name + " Instance" == rend.mesh.name) {
+                    mass[i].GetComponent<MeshRenderer>().enabled = true;
+                    mass[i].GetComponent<BoxCollider>().enabled = true;
+                    break;
+                }
+                    mass[i].GetComponent<BoxCollider>().enabled = false;
+                    mass[i].GetComponent<MeshRenderer>().enabled = false;
+            }
+        }
+        
+    }
+
+    public void canBuild() {
+        if (canbuild) {
+            RendMesh.material = On;
+            gc.btnCreator.transform.localScale = new Vector3(1f, 1f, 1f);
+        }
+        else {
+            RendMesh.material = Of;
+            gc.btnCreator.transform.localScale = new Vector3(0f, 0f, 0f);
+        }
+    }
+
+    
+    public void UpdateObj2(GameObject obj, buildMode bMode) {
+        buildMode = bMode;
+        rend.mesh = obj.GetComponent<ReferenceOnMeshFilter>().Mesh.sharedMesh;
+        transform.localScale = obj.transform.localScale;
+       // The trigger collider lets OnTriggerEnter and OnTriggerExit see water and floor markers.
+       // CreateObj removes it.
+       gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        transform.rotation = obj.transform.rotation;
+        offsetPosition = obj.GetComponent<ReferenceOnMeshFilter>().offsetPosition;
+        offsetRotation = obj.GetComponent<ReferenceOnMeshFilter>().offsetRotation;
+        offsetScale = obj.GetComponent<ReferenceOnMeshFilter>().offsetScale;
+
+        FindAllFloor();
+        canbuild = true;
+    }
+
+    private bool canbuild;
+    private Vector3 closerObj;
+    public bool findparent;
+    public buildMode buildMode;
+
+    void Update() {
+        canBuild();
+        UpdateObj(objtype, transform);
+        // обновляем позицию нашего крафта к позиции тайла
+    }
+
+    private void OnTriggerEnter(Collider other) {
+        if (buildMode == buildMode.OnlyFloorCraft) {
+            if (other.gameObject.GetComponent<CreatorMeshPlace>()) {
+                canbuild = true;
+                // On a floor spot the placed object takes the marker's pose. Leaving the marker
+                // sends it back to the origin.
+                obj.transform.position = other.gameObject.transform.position;
+                obj.transform.rotation = other.gameObject.transform.rotation;
+            }
+        }
+        if (objtype == ItemType.Boat) {
+            if (other.gameObject.layer == LayerMask.NameToLayer("Water")) {
+                canbuild = true;
+            }
+        }
+    }
+
+    private void OnTriggerExit(Collider other) {
+        if (objtype == ItemType.Boat) {
+            if (other.gameObject.layer == LayerMask.NameToLayer("Water")) {
+                canbuild = false;
+            }
+        }
+        if (buildMode == buildMode.OnlyFloorCraft) { 
+            if (other.gameObject.GetComponent<CreatorMeshPlace>()) {
+                obj.transform.position = Vector3.zero;
+                canbuild = false;        
+            }
+        }
+    }
+
+    public void CreateObj() {
+        if (buildMode != buildMode.OnlyFloorCraft) {
+            obj.transform.rotation = transform.rotation;
+            // Subtracting the offset undoes the one UpdateObj adds, so the object lands on the
+            // snapped, grounded spot.
+            obj.transform.position = transform.position - offsetPosition;
+            obj.transform.localScale = transform.localScale;
+            if (objtype == ItemType.Boat) {
+                obj.transform.Rotate(-offsetRotation);
+            }
+        }
+        transform.localScale = new Vector3(0, 0, 0);
+
+        GameController.Instance.ConsumeItem(objtype);
+
+        GameController.Instance.buildsaver.AddBuild(objtype, obj.transform);
+
+        gc.btnCreator.transform.localScale = new Vector3(0, 0, 0);
+        gc.btnCreatorCancel.transform.localScale = new Vector3(0, 0, 0);
+        gc.Slider.transform.localScale = new Vector3(0, 0, 0);
+        offsetPosition = new Vector3(0f, 0f, 0f);
+        offsetRotation = new Vector3(0f, 0f, 0f);
+        offsetScale = new Vector3(0f, 0f, 0f);
+        objtype = ItemType.Fists;
+        rend.mesh = null;
+        FindAllFloor();
+        canbuild = false;
+        Destroy(gameObject.GetComponent<BoxCollider>());
+    }
+
+    public void CancelCreate() {
+        transform.localScale = new Vector3(0, 0, 0);
+        gc.btnCreator.transform.localScale = new Vector3(0, 0, 0);
+        canbuild = false;
+        gc.btnCreatorCancel.transform.localScale = new Vector3(0, 0, 0);
+        gc.Slider.transform.localScale = new Vector3(0, 0, 0);
+        offsetPosition = new Vector3(0f, 0f, 0f);
+        offsetRotation = new Vector3(0f, 0f, 0f);
+        offsetScale = new Vector3(0f, 0f, 0f);
+        Destroy(obj);
+        objtype = ItemType.Fists;
+        rend.mesh = null;
+        FindAllFloor();
+
+    }
+}
