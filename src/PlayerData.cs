@@ -237,7 +237,7 @@ public class PlayerData : MonoBehaviour {
 	public void UpdateStats()
 	{
 		UpdateHealth();
-		if (gameState == GameState.PLAYING)
+		if (gameState == GameState.Play)
 		{
 			if (useEnergy)
 			{

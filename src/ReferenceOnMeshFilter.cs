@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ReferenceOnMeshFilter : MonoBehaviour {
+    public MeshFilter Mesh;
+    public Vector3 offsetPosition, offsetRotation, offsetScale;
+}
