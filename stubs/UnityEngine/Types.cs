@@ -47,18 +47,16 @@ namespace UnityEngine {
 
     public static class Physics {
         // The nearest enabled BoxCollider on the ray, each a box of its transform's position and
-        // scale; a box that holds the origin is not hit.
+        // scale; a box that holds the origin is not hit, as it is entered behind the origin.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) {
             hitInfo = default;
             float nearest = float.MaxValue;
             foreach (var box in Object.FindObjectsOfType<BoxCollider>()) {
                 if (!box.enabled) continue;
                 float enter = float.MinValue, exit = float.MaxValue;
-                bool inside = true;
                 for (int i = 0; i < 3; i++) {
                     float low = box.transform.position[i] - box.transform.localScale[i] / 2f;
                     float high = box.transform.position[i] + box.transform.localScale[i] / 2f;
-                    inside &= origin[i] >= low && origin[i] <= high;
                     if (direction[i] == 0f) {
                         if (origin[i] < low || origin[i] > high) exit = float.MinValue;
                         continue;
@@ -67,7 +65,7 @@ namespace UnityEngine {
                     enter = Math.Max(enter, Math.Min(a, b));
                     exit = Math.Min(exit, Math.Max(a, b));
                 }
-                if (inside || enter > exit || enter < 0f || enter >= nearest) continue;
+                if (enter > exit || enter <= 0f || enter >= nearest) continue;
                 nearest = enter;
                 hitInfo.point = new Vector3(origin.x + direction.x * enter, origin.y + direction.y * enter,
                     origin.z + direction.z * enter);
