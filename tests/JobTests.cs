@@ -90,13 +90,17 @@ public class JobTests {
         Assert.Equal(5f, s.gc.weaponController.weapons[1].Durability);
     }
 
-    [Fact]
-    public void BuildPreviewSnapsTurnsAndRestsOnTheGround() {
+    void PreviewBoat(Vector3 target, float turn) {
         Loot(s, ItemType.Boat);
         s.gc.BuildItem(ItemType.Boat);
-        s.target.position = new Vector3(3.4f, 5f, 2.6f);
-        s.gc.Slider.GetComponent<Slider>().value = 2f;
+        s.target.position = target;
+        s.gc.Slider.GetComponent<Slider>().value = turn;
         s.Run(1);
+    }
+
+    [Fact]
+    public void BuildPreviewSnapsTurnsAndRestsOnTheGround() {
+        PreviewBoat(new Vector3(3.4f, 5f, 2.6f), 2f);
         Assert.Equal(new Vector3(3f, 0.75f, 3f), s.creator.transform.position);
         Assert.Equal(180f, s.creator.transform.eulerAngles.y);
         Assert.Equal(1f, s.gc.btnCreator.transform.localScale.x);
@@ -111,11 +115,7 @@ public class JobTests {
 
     [Fact]
     public void ConfirmPlacesRecordsAndUsesUpTheItem() {
-        Loot(s, ItemType.Boat);
-        s.gc.BuildItem(ItemType.Boat);
-        s.target.position = new Vector3(20f, 5f, 0f);
-        s.gc.Slider.GetComponent<Slider>().value = 1f;
-        s.Run(1);
+        PreviewBoat(new Vector3(20f, 5f, 0f), 1f);
         var boat = s.creator.obj;
         s.creator.CreateObj();
         Assert.Equal(new Vector3(20f, 0f, 0f), boat.transform.position);
