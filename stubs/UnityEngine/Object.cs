@@ -20,7 +20,6 @@ namespace UnityEngine {
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
             var source = (GameObject)original;
             var copy = new GameObject(source.name + "(Clone)") { layer = source.layer };
-            copy.SetActive(false);
             foreach (var c in source.components.Where(c => !(c is Transform))) {
                 var clone = (Component)c.MemberwiseClone();
                 clone.gameObject = copy;
