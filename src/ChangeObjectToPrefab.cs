@@ -31,6 +31,7 @@ public class ChangeObjectToPrefab : MonoBehaviour {
                 go.transform.parent = transform;
                 // Destroy is not allowed in edit mode, so the original is removed immediately.
                 DestroyImmediate(objects[i].gameObject);
+                objects[i] = go.transform;
             }
             doIt = false;
         }

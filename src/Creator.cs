@@ -103,7 +103,7 @@ public class Creator : MonoBehaviour {
         rend.mesh = obj.GetComponent<ReferenceOnMeshFilter>().Mesh.sharedMesh;
         transform.localScale = obj.transform.localScale;
        // The trigger collider lets OnTriggerEnter and OnTriggerExit see water and floor markers.
-       // CreateObj removes it.
+       // CreateObj and CancelCreate remove it.
        gameObject.AddComponent<BoxCollider>().isTrigger = true;
         transform.rotation = obj.transform.rotation;
         offsetPosition = obj.GetComponent<ReferenceOnMeshFilter>().offsetPosition;
@@ -111,7 +111,8 @@ public class Creator : MonoBehaviour {
         offsetScale = obj.GetComponent<ReferenceOnMeshFilter>().offsetScale;
 
         FindAllFloor();
-        canbuild = true;
+        // A boat waits for water and a floor-only build for a marker; the triggers allow them.
+        canbuild = buildMode != buildMode.OnlyFloorCraft && objtype != ItemType.Boat;
     }
 
     private bool canbuild;
@@ -199,6 +200,6 @@ public class Creator : MonoBehaviour {
         objtype = ItemType.Fists;
         rend.mesh = null;
         FindAllFloor();
-
+        Destroy(gameObject.GetComponent<BoxCollider>());
     }
 }

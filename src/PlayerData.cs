@@ -282,7 +282,10 @@ public class PlayerData : MonoBehaviour {
 
 		UpdateEnergy();
 
-		UpdateRad();
+		if (useRad)
+		{
+			UpdateRad();
+		}
 
 		UpdateFulness();
 
@@ -379,7 +382,9 @@ public class PlayerData : MonoBehaviour {
 	public void UpdateWater()
 	{
 		waterCurrent = Mathf.Clamp(waterCurrent, 0, waterMax);
-		barWater.SetCurrent((int)waterCurrent);
+		if (barWater != null) {
+			barWater.SetCurrent((int)waterCurrent);
+		}
 	}
 
 	public void ChangeHealth(float amount)

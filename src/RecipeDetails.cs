@@ -111,6 +111,7 @@ public class RecipeDetails : MonoBehaviour
 			
 	public void Craft()
 	{
+        UpdateCount();
         if (CheckCanCraft()) {
             GameController.Instance.CraftItem(recipe);
             if(GameController.Instance.canloot){
@@ -120,9 +121,9 @@ public class RecipeDetails : MonoBehaviour
                     if(InventoryBackpack.Instance.itemsDictionary.ContainsKey(recipe.needItems[iiik])){
                         int itime=GameController.Instance.weaponController.GetNumber(recipe.needItems[iiik]);
                         GameController.Instance.weaponController.weapons[itime].Durability-=5f;
-                        // The tool is used up and fists equipped only when durability lands
-                        // exactly on zero, e.g. 10 reaches it on the second craft.
-                        if(GameController.Instance.weaponController.weapons[itime].Durability==0){
+                        // The tool is used up and fists equipped once durability reaches zero or
+                        // below, e.g. 10 or 7 on the second craft.
+                        if(GameController.Instance.weaponController.weapons[itime].Durability<=0){
                             GameController.Instance.ConsumeItem(GameController.Instance.weaponController.weapons[itime].itemType);
                             GameController.Instance.Equip(ItemType.Fists);
                         }
@@ -149,13 +150,15 @@ public class RecipeDetails : MonoBehaviour
                 }
             }
 
-            // Any single tool in the backpack is enough. With no tools listed this loop is skipped
-            // and the backpack-space verdict stands.
-            for(int i=recipe.ingredients.Length; i<recipe.needItems.Length+recipe.ingredients.Length; i++){
-                result = false;
-                if(ingredients[i].isEnough){
-                    result=true;
-                    break;
+            // Any single tool in the backpack is enough, once the backpack has room. With no tools
+            // listed this loop is skipped and the backpack-space verdict stands.
+            if(result){
+                for(int i=recipe.ingredients.Length; i<recipe.needItems.Length+recipe.ingredients.Length; i++){
+                    result = false;
+                    if(ingredients[i].isEnough){
+                        result=true;
+                        break;
+                    }
                 }
             }
             if(result){

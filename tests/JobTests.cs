@@ -33,6 +33,12 @@ public class JobTests {
         p.underwaterCamera.transform.position = new Vector3(0f, 2f, 0f);
         s.Run(1);
         Assert.Equal(97.22f, p.oxygenCurrent, 3);
+        // The water bar may be left unassigned, and the rad bar too when rad is not in use.
+        p.barWater = null;
+        p.useRad = false;
+        p.barRad = null;
+        s.Run(1);
+        Assert.Equal(99.792f, p.waterCurrent, 3);
     }
 
     [Fact]
@@ -88,6 +94,8 @@ public class JobTests {
         Assert.Equal(0, Held(ItemType.Wood));
         Assert.Equal(1, Held(ItemType.Boat));
         Assert.Equal(5f, s.gc.weaponController.weapons[1].Durability);
+        s.panel.Craft();
+        Assert.Equal(1, Held(ItemType.Boat));
     }
 
     void PreviewBoat(Vector3 target, float turn) {
@@ -103,7 +111,7 @@ public class JobTests {
         PreviewBoat(new Vector3(3.4f, 5f, 2.6f), 2f);
         Assert.Equal(new Vector3(3f, 0.75f, 3f), s.creator.transform.position);
         Assert.Equal(180f, s.creator.transform.eulerAngles.y);
-        Assert.Equal(1f, s.gc.btnCreator.transform.localScale.x);
+        Assert.Equal(0f, s.gc.btnCreator.transform.localScale.x);
         s.creator.gameObject.SendMessage("OnTriggerExit", s.water);
         s.Run(1);
         Assert.Equal("Of", s.creator.GetComponent<MeshRenderer>().material.name);
@@ -159,7 +167,7 @@ public class JobTests {
         Assert.Equal(2, s.flower.treec.loot.ingredients[0].count);
         Object.Destroy(s.flower.treec.gameObject);
         s.Run(1, 1.01f);
-        Assert.Equal(59f, s.player.healthCurrent);
+        Assert.Equal(60f, s.player.healthCurrent);
         Assert.True(s.flower == null);
     }
 

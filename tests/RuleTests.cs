@@ -22,7 +22,7 @@ public class RuleTests {
         Assert.Equal("Level 1 is required", s.panel.CraftButtonText.text);
         s.gc.playerLVL = 1;
 
-        var stone = new CraftingRecipe { result = ItemType.Stone, ingredients = s.boatRecipe.ingredients };
+        var stone = new CraftingRecipe { result = ItemType.Stone, ingredients = s.boatRecipe.ingredients, needItems = s.boatRecipe.needItems };
         s.player.InventoryMaxSize = 2;
         Assert.False(CanCraft(stone));
         s.gc.LootTheItem(ItemType.Pistol);
@@ -41,7 +41,7 @@ public class RuleTests {
     }
 
     [Fact]
-    public void ToolIsUsedUpOnlyAtExactlyZeroDurability() {
+    public void ToolIsUsedUpOnceItsDurabilityRunsOut() {
         var axe = s.gc.weaponController.weapons[1];
         JobTests.Loot(s, ItemType.Wood, ItemType.Wood, ItemType.Wood, ItemType.Wood, ItemType.Wood, ItemType.Wood, ItemType.Axe);
         s.gc.Equip(ItemType.Axe);
@@ -49,7 +49,6 @@ public class RuleTests {
         s.panel.Set(s.boatRecipe);
         s.panel.Craft();
         Assert.True(InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Axe));
-        axe.Durability = 5f;
         s.panel.Set(s.boatRecipe);
         s.panel.Craft();
         Assert.False(InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Axe));
@@ -64,6 +63,8 @@ public class RuleTests {
         s.creator.CancelCreate();
         s.gc.BuildItem(ItemType.Floor);
         Assert.True(marker.enabled && s.marker.enabled);
+        s.Run(1);
+        Assert.Equal("Of", s.creator.GetComponent<MeshRenderer>().material.name);
 
         s.creator.gameObject.SendMessage("OnTriggerEnter", s.marker);
         Assert.Equal(new Vector3(-4f, 0f, 2f), s.creator.obj.transform.position);
