@@ -13,15 +13,15 @@ public class Creator : MonoBehaviour {
     public Material Of;
     private GameController gc;
 
-    private float tk;
+    private float snapStep;
 
-    private float tkr;
+    private float rotationStep;
 
-    private MeshFilter rend;
+    private MeshFilter meshFilter;
 
-    private MeshRenderer RendMesh;
+    private MeshRenderer meshRenderer;
 
-    private Slider slide;
+    private Slider slider;
     public Vector3 offsetPosition, offsetRotation, offsetScale;
     public ItemType type;
 
@@ -38,28 +38,28 @@ public class Creator : MonoBehaviour {
         fbGridSize = gc.fbGridSize;
         // The snap step is twice the grid size. With fbGridSize 0.5 the step is 1, so an x of 3.4
         // snaps to 3.
-        tk = fbGridSize * 2;
-        tkr = 45;
+        snapStep = fbGridSize * 2;
+        rotationStep = 45;
 
-        rend = GetComponent<MeshFilter>();
+        meshFilter = GetComponent<MeshFilter>();
 
-        RendMesh = GetComponent<MeshRenderer>();
+        meshRenderer = GetComponent<MeshRenderer>();
 
-        slide = GameController.Instance.Slider.GetComponent<Slider>();
+        slider = GameController.Instance.Slider.GetComponent<Slider>();
     }
 
     private void UpdateObj(ItemType it, Transform tr, int k = 2) {
-        tk = fbGridSize * k;
+        snapStep = fbGridSize * k;
         // Yaw is the slider value times 45 plus the yaw offset. A value of 3 with an offset of 10
         // gives 145 degrees.
-        tr.eulerAngles = new Vector3(offsetRotation.x, slide.value*tkr + offsetRotation.y, offsetRotation.z);
-        tr.position = new Vector3(Mathf.Round(target.position.x / tk) * tk, Mathf.Round(target.position.y / tk) * tk,
-            Mathf.Round(target.position.z / tk) * tk);
+        tr.eulerAngles = new Vector3(offsetRotation.x, slider.value*rotationStep + offsetRotation.y, offsetRotation.z);
+        tr.position = new Vector3(Mathf.Round(target.position.x / snapStep) * snapStep, Mathf.Round(target.position.y / snapStep) * snapStep,
+            Mathf.Round(target.position.z / snapStep) * snapStep);
         if(buildMode != buildMode.OnlyFloorCraft) { 
          // Except on floor spots, the preview rests on whatever lies below it: hit height plus
          // half its bounds height. With no hit it keeps the snapped height.
          if (Physics.Raycast(tr.position, Vector3.down, out var hit)) {
-            tr.localPosition = new Vector3(tr.localPosition.x, hit.point.y + RendMesh.bounds.extents.y,
+            tr.localPosition = new Vector3(tr.localPosition.x, hit.point.y + meshRenderer.bounds.extents.y,
                 tr.localPosition.z);
 
         }
@@ -68,19 +68,19 @@ public class Creator : MonoBehaviour {
     }
 
     public void FindAllFloor() {
-        var mass = FindObjectsOfType<CreatorMeshPlace>();
-        for (int i = 0; i < mass.Length; i++) {
-            for (var j = 0; j < mass[i].TrueMesh.Length; j++) {
+        var places = FindObjectsOfType<CreatorMeshPlace>();
+        for (int i = 0; i < places.Length; i++) {
+            for (var j = 0; j < places[i].TrueMesh.Length; j++) {
                 // Reading MeshFilter.mesh returns an instanced copy named with an " Instance"
                 // suffix, so the suffix is added before comparing. A marker is left shown and
                 // solid only if one of its meshes matches.
-                if (mass[i].TrueMesh[j].name + " Instance" == rend.mesh.name) {
-                    mass[i].GetComponent<MeshRenderer>().enabled = true;
-                    mass[i].GetComponent<BoxCollider>().enabled = true;
+                if (places[i].TrueMesh[j].name + " Instance" == meshFilter.mesh.name) {
+                    places[i].GetComponent<MeshRenderer>().enabled = true;
+                    places[i].GetComponent<BoxCollider>().enabled = true;
                     break;
                 }
-                    mass[i].GetComponent<BoxCollider>().enabled = false;
-                    mass[i].GetComponent<MeshRenderer>().enabled = false;
+                    places[i].GetComponent<BoxCollider>().enabled = false;
+                    places[i].GetComponent<MeshRenderer>().enabled = false;
             }
         }
         
@@ -88,11 +88,11 @@ public class Creator : MonoBehaviour {
 
     public void canBuild() {
         if (canbuild) {
-            RendMesh.material = On;
+            meshRenderer.material = On;
             gc.btnCreator.transform.localScale = new Vector3(1f, 1f, 1f);
         }
         else {
-            RendMesh.material = Of;
+            meshRenderer.material = Of;
             gc.btnCreator.transform.localScale = new Vector3(0f, 0f, 0f);
         }
     }
@@ -100,7 +100,7 @@ public class Creator : MonoBehaviour {
     
     public void UpdateObj2(GameObject obj, buildMode bMode) {
         buildMode = bMode;
-        rend.mesh = obj.GetComponent<ReferenceOnMeshFilter>().Mesh.sharedMesh;
+        meshFilter.mesh = obj.GetComponent<ReferenceOnMeshFilter>().Mesh.sharedMesh;
         transform.localScale = obj.transform.localScale;
        // The trigger collider lets OnTriggerEnter and OnTriggerExit see water and floor markers.
        // CreateObj and CancelCreate remove it.
@@ -181,7 +181,7 @@ public class Creator : MonoBehaviour {
         offsetRotation = new Vector3(0f, 0f, 0f);
         offsetScale = new Vector3(0f, 0f, 0f);
         objtype = ItemType.Fists;
-        rend.mesh = null;
+        meshFilter.mesh = null;
         FindAllFloor();
         canbuild = false;
         Destroy(gameObject.GetComponent<BoxCollider>());
@@ -198,7 +198,7 @@ public class Creator : MonoBehaviour {
         offsetScale = new Vector3(0f, 0f, 0f);
         Destroy(obj);
         objtype = ItemType.Fists;
-        rend.mesh = null;
+        meshFilter.mesh = null;
         FindAllFloor();
         Destroy(gameObject.GetComponent<BoxCollider>());
     }
