@@ -59,18 +59,18 @@ public class RecipeDetails : MonoBehaviour
         }
             // Tool slots follow the ingredient slots. At first only the first tool is shown;
             // UpdateCount then may swap in another.
-            int cln=0;
+            int tool=0;
             for(int i = rcp.ingredients.Length; i < ingredients.Length; i++){
-                if(cln < rcp.needItems.Length){
+                if(tool < rcp.needItems.Length){
                     ingredients[i].gameObject.SetActive(true);
-                    ingredients[i].Set(rcp.needItems[cln]);
+                    ingredients[i].Set(rcp.needItems[tool]);
                 }else
                         ingredients[i].gameObject.SetActive(false);
-                if(cln > 0){
+                if(tool > 0){
                     ingredients[i].gameObject.SetActive(false);
                 }
                         
-                cln++;
+                tool++;
             }
                     
  
@@ -96,14 +96,14 @@ public class RecipeDetails : MonoBehaviour
         // Tool slots start after the ingredients, e.g. 2 ingredients and 3 tools use slots 2 to 4.
         // The first tool the player holds is shown alone; if none is held, visibility is left
         // unchanged.
-        int ingrL=recipe.ingredients.Length;
+        int firstToolSlot=recipe.ingredients.Length;
         for(int k=0; k<recipe.needItems.Length; k++){
-            ingredients[k+ingrL].UpdateContains();
-            if(ingredients[k+ingrL].isEnough){
-                for(int kk=0; kk<recipe.needItems.Length; kk++){
-                    ingredients[kk+ingrL].gameObject.SetActive(false);
+            ingredients[k+firstToolSlot].UpdateContains();
+            if(ingredients[k+firstToolSlot].isEnough){
+                for(int j=0; j<recipe.needItems.Length; j++){
+                    ingredients[j+firstToolSlot].gameObject.SetActive(false);
                 }
-                ingredients[k+ingrL].gameObject.SetActive(true);
+                ingredients[k+firstToolSlot].gameObject.SetActive(true);
                 break;
             }
         }       
@@ -117,14 +117,14 @@ public class RecipeDetails : MonoBehaviour
             if(GameController.Instance.canloot){
                 GameController.Instance.weaponController.UpdateBullet();
                 // Only the first listed tool found in the backpack loses durability, 5 per craft.
-                for(int iiik=0; iiik<recipe.needItems.Length; iiik++){
-                    if(InventoryBackpack.Instance.itemsDictionary.ContainsKey(recipe.needItems[iiik])){
-                        int itime=GameController.Instance.weaponController.GetNumber(recipe.needItems[iiik]);
-                        GameController.Instance.weaponController.weapons[itime].Durability-=5f;
+                for(int i=0; i<recipe.needItems.Length; i++){
+                    if(InventoryBackpack.Instance.itemsDictionary.ContainsKey(recipe.needItems[i])){
+                        int weaponIndex=GameController.Instance.weaponController.GetNumber(recipe.needItems[i]);
+                        GameController.Instance.weaponController.weapons[weaponIndex].Durability-=5f;
                         // The tool is used up and fists equipped once durability reaches zero or
                         // below, e.g. 10 or 7 on the second craft.
-                        if(GameController.Instance.weaponController.weapons[itime].Durability<=0){
-                            GameController.Instance.ConsumeItem(GameController.Instance.weaponController.weapons[itime].itemType);
+                        if(GameController.Instance.weaponController.weapons[weaponIndex].Durability<=0){
+                            GameController.Instance.ConsumeItem(GameController.Instance.weaponController.weapons[weaponIndex].itemType);
                             GameController.Instance.Equip(ItemType.Fists);
                         }
                         break;
