@@ -155,7 +155,7 @@ public class PlayerData : MonoBehaviour {
 	float WarmRegenStore;
 
 	public UnderwaterCamera underwaterCamera;
-	public  UnityEngine.Animator redEffectAnimator;
+	public Animator redEffectAnimator;
    //Weapon
    public WeaponController wc;
    public int numberofweapon;
@@ -410,11 +410,11 @@ public class PlayerData : MonoBehaviour {
 	}
  
    public void UpdateWeaponBullet() {
-             int i = wc.weapons[numberofweapon].bulletsInMag;
+             int inMag = wc.weapons[numberofweapon].bulletsInMag;
              // Reserve is magazines times magazine size. For example, 12 in the magazine with 3
              // magazines of 30 shows "12 / 90".
-             int j = wc.weapons[numberofweapon].bulletsMag * wc.weapons[numberofweapon].bulletsMagSize;
-             WeaponStats.text =  i.ToString() + " / " + j.ToString();
+             int reserve = wc.weapons[numberofweapon].bulletsMag * wc.weapons[numberofweapon].bulletsMagSize;
+             WeaponStats.text =  inMag.ToString() + " / " + reserve.ToString();
    }
 
 	public void ChangeFulness(float amount)
@@ -425,7 +425,7 @@ public class PlayerData : MonoBehaviour {
 			// The whole amount goes to health, not just the part below zero. With fulness 2 and
 			// amount -5, health drops by 5. Positive amounts never cause damage.
 			if(fulnessCurrent < 0 && amount<0)
-			{ ChangeHealth(amount); };
+			{ ChangeHealth(amount); }
 			UpdateFulness();
 		}
 	}
@@ -437,7 +437,7 @@ public class PlayerData : MonoBehaviour {
 		{
 			radCurrent += amount;
 			if (radCurrent < 0 && amount < 0)
-				{ ChangeHealth(amount); };
+				{ ChangeHealth(amount); }
 			UpdateRad();
 		}
 	}
@@ -448,7 +448,7 @@ public class PlayerData : MonoBehaviour {
 		{
 			warmcurrent += amount;
 			if (warmcurrent < 0 && amount < 0)
-				{ ChangeHealth(amount); };
+				{ ChangeHealth(amount); }
 			UpdateWarm();
 		}
 	}
@@ -458,7 +458,7 @@ public class PlayerData : MonoBehaviour {
 		{
 			oxygenCurrent += amount;
 			if (oxygenCurrent < 0 && amount < 0)
-			{ ChangeHealth(amount); };
+			{ ChangeHealth(amount); }
 			UpdateOxygen();
 		}
 	}
@@ -469,7 +469,7 @@ public class PlayerData : MonoBehaviour {
 		{
 			waterCurrent += amount;
             if (waterCurrent < 0 && amount < 0)
-            { ChangeHealth(amount); };
+            { ChangeHealth(amount); }
             UpdateWater();
 		}
 	}
