@@ -14,13 +14,12 @@ public class InfoGrid : MonoBehaviour
 
     public void UpdateStats()
     {
-       // Argument 0, the label, is never printed. Casting truncates the current value toward zero:
-       // 7.9 of 10 shows "7/10".
-       Health.text = string.Format("{1}/{2}", "Health",  ((int)GameController.Instance.playerData.healthCurrent).ToString() , GameController.Instance.playerData.healthMax);
-        Energy.text = string.Format("{1}/{2}", "Energy", ((int) GameController.Instance.playerData.energyCurrent).ToString(), GameController.Instance.playerData.energyMax);
-        Food.text = string.Format("{1}/{2}", "Food", ((int)GameController.Instance.playerData.fulnessCurrent).ToString(), GameController.Instance.playerData.fulnessMax);
-        Oxygen.text = string.Format("{1}/{2}", "Oxygen", ((int)GameController.Instance.playerData.radCurrent).ToString(), GameController.Instance.playerData.radMax);
-        Gold.text = string.Format("{0}", GameController.Instance.scores.ToString());
+       // Casting truncates the current value toward zero: 7.9 of 10 shows "7/10".
+       Health.text = string.Format("{0}/{1}", (int)GameController.Instance.playerData.healthCurrent, GameController.Instance.playerData.healthMax);
+        Energy.text = string.Format("{0}/{1}", (int)GameController.Instance.playerData.energyCurrent, GameController.Instance.playerData.energyMax);
+        Food.text = string.Format("{0}/{1}", (int)GameController.Instance.playerData.fulnessCurrent, GameController.Instance.playerData.fulnessMax);
+        Oxygen.text = string.Format("{0}/{1}", (int)GameController.Instance.playerData.radCurrent, GameController.Instance.playerData.radMax);
+        Gold.text = GameController.Instance.scores.ToString();
     }
 
 	// Update is called once per frame
