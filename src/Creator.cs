@@ -30,10 +30,10 @@ public class Creator : MonoBehaviour {
     /// stays active so Update keeps running.
     /// </summary>
     void Awake() {
-        transform.localScale = new Vector3(0f, 0f, 0f);
+        transform.localScale = Vector3.zero;
         gc = GameObject.Find("GameController").GetComponent<GameController>();
-        gc.btnCreator.transform.localScale = new Vector3(0, 0, 0);
-        gc.Slider.transform.localScale = new Vector3(0, 0, 0);
+        gc.btnCreator.transform.localScale = Vector3.zero;
+        gc.Slider.transform.localScale = Vector3.zero;
 
         fbGridSize = gc.fbGridSize;
         // The snap step is twice the grid size. With fbGridSize 0.5 the step is 1, so an x of 3.4
@@ -89,11 +89,11 @@ public class Creator : MonoBehaviour {
     public void canBuild() {
         if (canbuild) {
             meshRenderer.material = On;
-            gc.btnCreator.transform.localScale = new Vector3(1f, 1f, 1f);
+            gc.btnCreator.transform.localScale = Vector3.one;
         }
         else {
             meshRenderer.material = Of;
-            gc.btnCreator.transform.localScale = new Vector3(0f, 0f, 0f);
+            gc.btnCreator.transform.localScale = Vector3.zero;
         }
     }
 
@@ -168,18 +168,18 @@ public class Creator : MonoBehaviour {
                 obj.transform.Rotate(-offsetRotation);
             }
         }
-        transform.localScale = new Vector3(0, 0, 0);
+        transform.localScale = Vector3.zero;
 
         GameController.Instance.ConsumeItem(objtype);
 
         GameController.Instance.buildsaver.AddBuild(objtype, obj.transform);
 
-        gc.btnCreator.transform.localScale = new Vector3(0, 0, 0);
-        gc.btnCreatorCancel.transform.localScale = new Vector3(0, 0, 0);
-        gc.Slider.transform.localScale = new Vector3(0, 0, 0);
-        offsetPosition = new Vector3(0f, 0f, 0f);
-        offsetRotation = new Vector3(0f, 0f, 0f);
-        offsetScale = new Vector3(0f, 0f, 0f);
+        gc.btnCreator.transform.localScale = Vector3.zero;
+        gc.btnCreatorCancel.transform.localScale = Vector3.zero;
+        gc.Slider.transform.localScale = Vector3.zero;
+        offsetPosition = Vector3.zero;
+        offsetRotation = Vector3.zero;
+        offsetScale = Vector3.zero;
         objtype = ItemType.Fists;
         meshFilter.mesh = null;
         FindAllFloor();
@@ -188,14 +188,14 @@ public class Creator : MonoBehaviour {
     }
 
     public void CancelCreate() {
-        transform.localScale = new Vector3(0, 0, 0);
-        gc.btnCreator.transform.localScale = new Vector3(0, 0, 0);
+        transform.localScale = Vector3.zero;
+        gc.btnCreator.transform.localScale = Vector3.zero;
         canbuild = false;
-        gc.btnCreatorCancel.transform.localScale = new Vector3(0, 0, 0);
-        gc.Slider.transform.localScale = new Vector3(0, 0, 0);
-        offsetPosition = new Vector3(0f, 0f, 0f);
-        offsetRotation = new Vector3(0f, 0f, 0f);
-        offsetScale = new Vector3(0f, 0f, 0f);
+        gc.btnCreatorCancel.transform.localScale = Vector3.zero;
+        gc.Slider.transform.localScale = Vector3.zero;
+        offsetPosition = Vector3.zero;
+        offsetRotation = Vector3.zero;
+        offsetScale = Vector3.zero;
         Destroy(obj);
         objtype = ItemType.Fists;
         meshFilter.mesh = null;

@@ -39,7 +39,7 @@ public class Flower : MonoBehaviour {
 			}
 			else{
 				this.treec.loot.ingredients[0].count = 2;
-				this.transform.localScale = new Vector3(1,1,1);
+				this.transform.localScale = Vector3.one;
 			}
 			// Height and depth follow width from half to full size: width 0 gives 0.5, width 1
 			// gives 1.

@@ -86,7 +86,7 @@ public class GameController : MonoBehaviour {
         creator.obj = Instantiate(item.prefab, item.prefab.transform.position, item.prefab.transform.rotation) as GameObject;
         creator.objtype = type;
         creator.UpdateObj2(item.prefab, item.buildMode);
-        btnCreatorCancel.transform.localScale = new Vector3(1f, 1f, 1f);
-        Slider.transform.localScale = new Vector3(1f, 1f, 1f);
+        btnCreatorCancel.transform.localScale = Vector3.one;
+        Slider.transform.localScale = Vector3.one;
     }
 }
